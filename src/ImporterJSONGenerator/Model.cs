@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Xml.Serialization;
@@ -7,6 +8,36 @@ namespace ImporterJSONGenerator
 {
     public class App : System.Windows.Application
     {
+    }
+
+    public class Importer
+    {
+        [XmlAttribute(AttributeName = "type")]
+        public string Type { get; set; }
+
+        [XmlElement(ElementName = "field")]
+        public List<Field> Field { get; set; }
+    }
+
+    public class Field
+    {
+        [XmlAttribute(AttributeName = "type")]
+        public string Type { get; set; }
+
+        [XmlAttribute(AttributeName = "multi")]
+        public string Multi { get; set; }
+
+        [XmlElement(ElementName = "param")]
+        public List<Param> Param { get; set; }
+    }
+
+    public class Param
+    {
+        [XmlAttribute(AttributeName = "type")]
+        public string Type { get; set; }
+
+        [XmlAttribute(AttributeName = "defaultallowed")]
+        public string DefaultAllowed { get; set; }
     }
 
     /// <summary>
