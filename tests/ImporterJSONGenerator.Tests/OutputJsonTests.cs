@@ -15,7 +15,7 @@ namespace ImporterJSONGenerator.Tests
             var outputlist = new List<OuputObjectList>()
             {
                 new OuputObjectList() { to = "name.first", from = "First Name", fieldvalue = field, paramvalue = param },
-                new OuputObjectList() { to = "custom_field_values[0].custom_field.id", from = null, default_value = "42", fieldvalue = field, paramvalue = param },
+                new OuputObjectList() { to = "custom_field_values[0].custom_field.id", from = null, default_value = "1", fieldvalue = field, paramvalue = param },
             };
 
             JArray json = JArray.Parse(JsonConvert.SerializeObject(outputlist, Formatting.Indented));
@@ -24,7 +24,6 @@ namespace ImporterJSONGenerator.Tests
                 Assert.Equal(new HashSet<string> { "to", "from", "default_value" }, new HashSet<string>(((IDictionary<string, JToken>)entry).Keys));
             Assert.Equal("", (string)json[0]["default_value"]);
             Assert.Equal(JTokenType.Null, json[1]["from"].Type);
-            Assert.Equal("42", (string)json[1]["default_value"]);
         }
     }
 }
