@@ -38,7 +38,7 @@ namespace WpfApplication1
         {
             XmlSerializer serializer = new XmlSerializer(typeof(Importers));
             // Read once at startup; the window fails to open if this file is missing or malformed.
-            TextReader reader = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "APIFieldList.xml"));
+            using TextReader reader = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "APIFieldList.xml"));
             xmlData = (Importers)serializer.Deserialize(reader);
         }
 
