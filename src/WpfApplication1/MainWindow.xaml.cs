@@ -118,7 +118,7 @@ namespace WpfApplication1
             if (item.Multi == "false")
                 obj = new OuputObjectList() { to = string.Format("{0}.{1}", item.Type, itemparam.Type), from = sourceTextbox.Text.Trim(), fieldvalue = item, paramvalue = itemparam };
             else
-                obj = new OuputObjectList() { to = string.Format("{0}[{1}].{2}", item.Type, counter.ToString(), itemparam.Type), from = sourceTextbox.Text.Trim(), fieldvalue = item, paramvalue = itemparam };
+                obj = new OuputObjectList() { to = string.Format("{0}[{1}].{2}", item.Type, counter, itemparam.Type), from = sourceTextbox.Text.Trim(), fieldvalue = item, paramvalue = itemparam };
             // The default is taken only while its panel is shown, which the attribute selection
             // controls through DefaultAllowed.
             if (defaultVisibility.Visibility == Visibility.Visible)
@@ -129,14 +129,14 @@ namespace WpfApplication1
         private OuputObjectList TargetfieldCustomFieldMapping(int counter, Field item, Param itemparam)
         {
             // from is null so the JSON carries only the default for this part.
-            OuputObjectList obj = new OuputObjectList() { to = string.Format("{0}[{1}].{2}", item.Type, counter.ToString(), itemparam.Type), from = null, default_value = defaultValue.Text.Trim(), fieldvalue = item, paramvalue = itemparam };
+            OuputObjectList obj = new OuputObjectList() { to = string.Format("{0}[{1}].{2}", item.Type, counter, itemparam.Type), from = null, default_value = defaultValue.Text.Trim(), fieldvalue = item, paramvalue = itemparam };
             return obj;
         }
 
         private OuputObjectList TargetfieldCustomFieldColumnMapping(int counter, Field item, Param itemparam)
         {
             // No fieldvalue or paramvalue is set, so this entry is ignored by the duplicate check.
-            OuputObjectList obj = new OuputObjectList() { to = string.Format("{0}[{1}].value", item.Type, counter.ToString()), from = sourceTextbox.Text.Trim() };
+            OuputObjectList obj = new OuputObjectList() { to = string.Format("{0}[{1}].value", item.Type, counter), from = sourceTextbox.Text.Trim() };
             return obj;
         }
 
