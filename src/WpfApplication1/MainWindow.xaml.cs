@@ -90,7 +90,7 @@ namespace WpfApplication1
                 MessageBox.Show("Select Clio field does not support multiple mappings", "Error", MessageBoxButton.OK);
                 return;
             }
-            OuputObjectList obj = new OuputObjectList();
+            OuputObjectList obj;
             Field itemvalue = targetfield.SelectedItem as Field;
             Param itemparamvalue = targetattribute.SelectedItem as Param;
             // A custom field makes two entries sharing one index: the attribute with its default
@@ -129,15 +129,13 @@ namespace WpfApplication1
         private OuputObjectList TargetfieldCustomFieldMapping(int counter, Field item, Param itemparam)
         {
             // from is null so the JSON carries only the default for this part.
-            OuputObjectList obj = new OuputObjectList() { to = string.Format("{0}[{1}].{2}", item.Type, counter, itemparam.Type), from = null, default_value = defaultValue.Text.Trim(), fieldvalue = item, paramvalue = itemparam };
-            return obj;
+            return new OuputObjectList() { to = string.Format("{0}[{1}].{2}", item.Type, counter, itemparam.Type), from = null, default_value = defaultValue.Text.Trim(), fieldvalue = item, paramvalue = itemparam };
         }
 
         private OuputObjectList TargetfieldCustomFieldColumnMapping(int counter, Field item, Param itemparam)
         {
             // No fieldvalue or paramvalue is set, so this entry is ignored by the duplicate check.
-            OuputObjectList obj = new OuputObjectList() { to = string.Format("{0}[{1}].value", item.Type, counter), from = sourceTextbox.Text.Trim() };
-            return obj;
+            return new OuputObjectList() { to = string.Format("{0}[{1}].value", item.Type, counter), from = sourceTextbox.Text.Trim() };
         }
 
         private void RefreshJSON()
